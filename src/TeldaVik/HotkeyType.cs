@@ -1,0 +1,10 @@
+using System.Windows.Forms;
+
+namespace TeldaVik
+{
+	public enum HotkeyType
+	{
+		Key,
+		Program
+	}
+}
