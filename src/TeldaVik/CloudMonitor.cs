@@ -5,9 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Net.Mail;
 using System.Collections.Generic;
-using TeldaVikClient.Utilities.NetworkHandlerCommon;
-using TeldaVikClient.Utilities.NetworkHandler;
-using TeldaVikClient.Utilities.LogHandler;
+using static TeldaVikClient.Utilities.NetworkHandlerCommon;
 using Microsoft.Win32;
 using Microsoft.WindowsAzure;
 using Microsoft.WindowsAzure.StorageClient;
@@ -111,7 +109,7 @@ namespace TeldaVik
                         // The first '|'-separated field of the reply is the numeric result code. A
                         // non-numeric field throws and is caught below as a failure.
                         ConnectResult result = (ConnectResult)Int32.Parse(pieces[0]);
-                        if (result == ConnectResult.Ok)
+                        if (result == ConnectResult.Connected)
                         {
                            return true;
                         }
@@ -166,7 +164,7 @@ namespace TeldaVik
                     {
                         var pieces = response.Split('|');
                         ConnectResult result = (ConnectResult)Int32.Parse(pieces[0]);
-                        if (result == ConnectResult.Ok)
+                        if (result == ConnectResult.Connected)
                         {
                             return true;
                         }

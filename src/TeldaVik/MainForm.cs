@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using TeldaVik.hotkeys;
 using TeldaVikClient.Utilities;
 using System.Diagnostics;
 using System.Net;

@@ -123,7 +123,7 @@ namespace TeldaVik
                     LogHandler.WriteLine("Troubleshooting result: " + lbMessage.Text);
                     break;
                 case TroubleshootForm.TroubleshootCode.VirtualBox:
-                    lbMessage.Text = "VirtualBox is incompatible with auto-discovery. Disable VMware adapter from Network & Sharing Center -> Change adapter settings.";
+                    lbMessage.Text = "VirtualBox is incompatible with auto-discovery. Disable VirtualBox adapter from Network & Sharing Center -> Change adapter settings.";
                     LogHandler.WriteLine("Troubleshooting result: " + lbMessage.Text);
                     break;
 
@@ -219,7 +219,7 @@ namespace TeldaVik
                 string message = String.Format("Error 2004: Your PC ({0}) is able to " +
                     "connect to Phone ({1}) but Phone is unable to connect to PC.\n\n" +
                     "Some firewall or anti-virus on PC is blocking incoming connection " +
-                    "from PC. Try temporarily turning-off security software and if it works " +
+                    "from Phone. Try temporarily turning-off security software and if it works " +
                     "then add exception for incoming TCP and UDP packets on port 61314.\n\n" +
                     "Also try disabling phone's data connection (3G) from " +
                     "Phone->Settings->Cellular->Data Connection.",

@@ -1,0 +1,265 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using TeldaVik;
+using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCaseOrderer("TeldaVik.Tests.ExitLast", "TeldaVik.Tests")]
+
+namespace TeldaVik.Tests
+{
+    /// <summary>
+    /// The program as Program.Main joins it: one MainForm on its own UI thread, with its UDP and
+    /// TCP server on port 61314, started once for all tests on a fresh registry.
+    /// </summary>
+    public sealed class App : IDisposable
+    {
+        public static readonly string Machine = Environment.MachineName.ToUpper();
+        public const string RegistryPath = @"SOFTWARE\PC Remote\PC Remote";
+        private readonly Thread uiThread;
+
+        public App()
+        {
+            Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run").Close();
+            Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\PC Remote", false);
+
+            ManualResetEvent shown = new ManualResetEvent(false);
+            uiThread = new Thread(() =>
+            {
+                Program.mainForm = new MainForm();
+                Program.mainForm.Shown += (sender, e) => shown.Set();
+                Application.Run(Program.mainForm);
+            });
+            uiThread.SetApartmentState(ApartmentState.STA);
+            uiThread.IsBackground = true;
+            uiThread.Start();
+            Assert.True(shown.WaitOne(60000), "the main window did not open");
+
+            using (Phone phone = new Phone())
+            {
+                WaitUntil(() =>
+                {
+                    phone.Send("Discover");
+                    return phone.TryReceive(500) != null;
+                });
+            }
+        }
+
+        public MainForm Form
+        {
+            get { return Program.mainForm; }
+        }
+
+        public bool Exited
+        {
+            get { return !uiThread.IsAlive; }
+        }
+
+        public void UI(Action action)
+        {
+            Form.Invoke(action);
+        }
+
+        public T UI<T>(Func<T> func)
+        {
+            return (T)Form.Invoke(func);
+        }
+
+        public T Field<T>(string name)
+        {
+            return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+        }
+
+        /// <summary>Runs a MainForm method on the UI thread, as its event handler would.</summary>
+        public object Call(string name, params object[] args)
+        {
+            MethodInfo method = typeof(MainForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+            return UI(() => method.Invoke(Form, args));
+        }
+
+        /// <summary>
+        /// Starts an action on the UI thread and waits for the modal dialog of the given type that it
+        /// opens; answers it with the button result and returns the dialog's text.
+        /// </summary>
+        public string Dialog(Action action, string typeName = "MessageBoxForm", DialogResult answer = DialogResult.OK)
+        {
+            Form.BeginInvoke(action);
+            Form dialog = null;
+            WaitUntil(() => (dialog = UI(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == typeName && f.Visible))) != null);
+            return UI(() =>
+            {
+                FieldInfo textField = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                string text = textField != null ? (string)textField.GetValue(dialog)
+                    : string.Join("\n", AllControls(dialog).OfType<Label>().Select(l => l.Text));
+                dialog.DialogResult = answer;
+                dialog.Close();
+                return text;
+            });
+        }
+
+        public static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in AllControls(child))
+                {
+                    yield return grandChild;
+                }
+            }
+        }
+
+        public static void WaitUntil(Func<bool> condition, int timeout = 20000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeout);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                {
+                    throw new TimeoutException("condition not met in time");
+                }
+                Thread.Sleep(50);
+            }
+        }
+
+        public static string Log()
+        {
+            using (FileStream stream = new FileStream(LogHandler.logFilename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (StreamReader reader = new StreamReader(stream))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
+        public static RegistryKey Key()
+        {
+            return Registry.CurrentUser.OpenSubKey(RegistryPath, true);
+        }
+
+        /// <summary>Ticks or unticks a check box as a click does: through CheckState, so both of its events fire.</summary>
+        public void Tick(string name, bool value)
+        {
+            UI(() => Field<CheckBox>(name).CheckState = value ? CheckState.Checked : CheckState.Unchecked);
+        }
+
+        public void SetPassword(string password)
+        {
+            Tick("cbPassword", true);
+            UI(() => Field<TextBox>("tbPassword").Text = password);
+            Dialog(() => Call("SetPassword"));
+        }
+
+        public void RemovePassword()
+        {
+            Tick("cbPassword", false);
+        }
+
+        public void Dispose()
+        {
+            if (!Exited)
+            {
+                UI(() => Form.CloseUI());
+            }
+        }
+    }
+
+    [CollectionDefinition("App")]
+    public class AppCollection : ICollectionFixture<App>
+    {
+    }
+
+    /// <summary>Exit ends the shared program, so the tests whose name says Exit run last.</summary>
+    public class ExitLast : ITestCaseOrderer
+    {
+        public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> testCases) where TTestCase : ITestCase
+        {
+            return testCases.OrderBy(t => t.TestMethod.Method.Name.Contains("Exit") ? 1 : 0).ToList();
+        }
+    }
+
+    /// <summary>A phone on loopback: packets are Base64 of their UTF-8 text.</summary>
+    public sealed class Phone : IDisposable
+    {
+        private readonly UdpClient udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+
+        public static byte[] Encode(string text)
+        {
+            return Encoding.UTF8.GetBytes(Convert.ToBase64String(Encoding.UTF8.GetBytes(text)));
+        }
+
+        public static string Decode(byte[] packet, int count)
+        {
+            return Encoding.UTF8.GetString(Convert.FromBase64String(Encoding.UTF8.GetString(packet, 0, count)));
+        }
+
+        public void Send(string text)
+        {
+            byte[] packet = Encode(text);
+            udp.Send(packet, packet.Length, new IPEndPoint(IPAddress.Loopback, 61314));
+        }
+
+        public string TryReceive(int timeout = 3000)
+        {
+            udp.Client.ReceiveTimeout = timeout;
+            try
+            {
+                IPEndPoint from = null;
+                byte[] packet = udp.Receive(ref from);
+                return Decode(packet, packet.Length);
+            }
+            catch (SocketException)
+            {
+                return null;
+            }
+        }
+
+        public string Ask(string text)
+        {
+            Send(text);
+            return TryReceive();
+        }
+
+        public string Connect(string password, string flagsAndId = "0")
+        {
+            return Ask(App.Machine + "|Connect|1|0|" + password + "|TestPhone|" + flagsAndId);
+        }
+
+        /// <summary>Sends one TCP control and reads what comes back until the server closes.</summary>
+        public static byte[] Tcp(string text, bool encoded = true)
+        {
+            using (TcpClient client = new TcpClient())
+            {
+                client.Connect(IPAddress.Loopback, 61314);
+                client.ReceiveTimeout = 10000;
+                NetworkStream stream = client.GetStream();
+                byte[] packet = encoded ? Encode(text) : Encoding.UTF8.GetBytes(text);
+                stream.Write(packet, 0, packet.Length);
+                MemoryStream received = new MemoryStream();
+                try
+                {
+                    stream.CopyTo(received);
+                }
+                catch (IOException)
+                {
+                }
+                return received.ToArray();
+            }
+        }
+
+        public void Dispose()
+        {
+            udp.Close();
+        }
+    }
+}
