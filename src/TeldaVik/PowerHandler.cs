@@ -1,43 +1,58 @@
 using System;
-using TeldaVikClient.Utilities;
+using System.Runtime.InteropServices;
 
 namespace TeldaVik
 {
+    /// <summary>
+    /// Shutdown, restart, logout, hibernate and sleep through Windows' own programs; the monitor
+    /// through SC_MONITORPOWER.
+    /// </summary>
     class PowerHandler
     {
+        #region external functions
+        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
+        private static extern IntPtr SendMessageW(IntPtr hWnd, uint Msg, IntPtr wParam, IntPtr lParam);
+        #endregion
+
+        private static readonly IntPtr HWND_BROADCAST = (IntPtr)0xFFFF;
+        private const uint WM_SYSCOMMAND = 0x0112;
+        private const int SC_MONITORPOWER = 0xF170;
+        private const int MONITOR_ON = -1;
+        private const int MONITOR_OFF = 2;
+
         public static void Shutdown(int seconds)
         {
-            throw new NotImplementedException();
+            MainForm.LaunchCommand("shutdown.exe", "/s /t " + seconds, true);
         }
 
         public static void Restart()
         {
-            throw new NotImplementedException();
+            MainForm.LaunchCommand("shutdown.exe", "/r /t 0", true);
         }
 
         public static void Logout()
         {
-            throw new NotImplementedException();
+            MainForm.LaunchCommand("shutdown.exe", "/l");
         }
 
         public static void Hibernate()
         {
-            throw new NotImplementedException();
+            MainForm.LaunchCommand("shutdown.exe", "/h", true);
         }
 
         public static void Sleep()
         {
-            throw new NotImplementedException();
+            MainForm.LaunchCommand("rundll32.exe", "powrprof.dll,SetSuspendState 0,1,0", true);
         }
 
         public static void MonitorOff()
         {
-            throw new NotImplementedException();
+            SendMessageW(HWND_BROADCAST, WM_SYSCOMMAND, (IntPtr)SC_MONITORPOWER, (IntPtr)MONITOR_OFF);
         }
 
         public static void MonitorOn()
         {
-            throw new NotImplementedException();
+            SendMessageW(HWND_BROADCAST, WM_SYSCOMMAND, (IntPtr)SC_MONITORPOWER, (IntPtr)MONITOR_ON);
         }
     }
 }

@@ -5,6 +5,8 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Diagnostics;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -15,7 +17,6 @@ using Xunit.Abstractions;
 using Xunit.Sdk;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
-[assembly: TestCaseOrderer("TeldaVik.Tests.ExitLast", "TeldaVik.Tests")]
 
 namespace TeldaVik.Tests
 {
@@ -29,8 +30,18 @@ namespace TeldaVik.Tests
         public const string RegistryPath = @"SOFTWARE\PC Remote\PC Remote";
         private readonly Thread uiThread;
 
+        [DllImport("libc")]
+        private static extern int dup2(int oldFd, int newFd);
+
+        private static readonly string StandInsFile = Path.Combine(Path.GetTempPath(), "teldavik-stand-ins-" + Process.GetCurrentProcess().Id + ".log");
+        private static FileStream standIns;
+
         public App()
         {
+            // What the stand-ins report on standard error, this process's and its children's, goes
+            // to a file that the tests read.
+            standIns = new FileStream(StandInsFile, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
+            dup2((int)standIns.SafeFileHandle.DangerousGetHandle(), 2);
             Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run").Close();
             Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\PC Remote", false);
 
@@ -61,7 +72,7 @@ namespace TeldaVik.Tests
             get { return Program.mainForm; }
         }
 
-        public bool Exited
+        private bool Exited
         {
             get { return !uiThread.IsAlive; }
         }
@@ -142,6 +153,36 @@ namespace TeldaVik.Tests
             }
         }
 
+        /// <summary>Where the stand-ins' report stands now; StandInsSince reads on from there.</summary>
+        public static long Mark()
+        {
+            return new FileInfo(StandInsFile).Length;
+        }
+
+        public static string StandInsSince(long mark)
+        {
+            using (FileStream stream = new FileStream(StandInsFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
+                stream.Seek(mark, SeekOrigin.Begin);
+                return new StreamReader(stream).ReadToEnd();
+            }
+        }
+
+        /// <summary>Waits until the stand-ins have reported the text since the mark.</summary>
+        public static string WaitForStandIns(long mark, string text)
+        {
+            string report = "";
+            try
+            {
+                WaitUntil(() => (report = StandInsSince(mark)).Contains(text), 10000);
+            }
+            catch (TimeoutException)
+            {
+                Assert.Contains(text, report);
+            }
+            return report;
+        }
+
         public static RegistryKey Key()
         {
             return Registry.CurrentUser.OpenSubKey(RegistryPath, true);
@@ -165,11 +206,17 @@ namespace TeldaVik.Tests
             Tick("cbPassword", false);
         }
 
+        /// <summary>
+        /// The last job of all: the Exit button ends the program and its server. A failure here
+        /// fails the run as the collection's cleanup.
+        /// </summary>
         public void Dispose()
         {
-            if (!Exited)
+            Call("btExit_Click", null, EventArgs.Empty);
+            WaitUntil(() => Exited);
+            using (TcpClient client = new TcpClient())
             {
-                UI(() => Form.CloseUI());
+                Assert.ThrowsAny<SocketException>(() => client.Connect("127.0.0.1", 61314));
             }
         }
     }
@@ -177,15 +224,6 @@ namespace TeldaVik.Tests
     [CollectionDefinition("App")]
     public class AppCollection : ICollectionFixture<App>
     {
-    }
-
-    /// <summary>Exit ends the shared program, so the tests whose name says Exit run last.</summary>
-    public class ExitLast : ITestCaseOrderer
-    {
-        public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> testCases) where TTestCase : ITestCase
-        {
-            return testCases.OrderBy(t => t.TestMethod.Method.Name.Contains("Exit") ? 1 : 0).ToList();
-        }
     }
 
     /// <summary>A phone on loopback: packets are Base64 of their UTF-8 text.</summary>

@@ -192,16 +192,5 @@ namespace TeldaVik.Tests
             Phone.Encode("Ping|1").CopyTo(padded, 0);
             Assert.Equal("Ping|1", NetworkHandler.EncodedPacketToString(padded, padded.Length));
         }
-
-        [Fact]
-        public void ExitEndsTheProgram()
-        {
-            app.Call("btExit_Click", null, EventArgs.Empty);
-            App.WaitUntil(() => app.Exited);
-            using (TcpClient client = new TcpClient())
-            {
-                Assert.ThrowsAny<SocketException>(() => client.Connect("127.0.0.1", 61314));
-            }
-        }
     }
 }
