@@ -107,10 +107,10 @@ namespace TeldaVik
             dialog.AddExtension = true;
             dialog.Multiselect = false;
             dialog.CheckFileExists = true;
-            if (Hotkeys.ContainsKey(id))
+            // Reopens the dialog at the current target only when the existing button is a
+            // program.
+            if (Hotkeys.ContainsKey(id) && Hotkeys[id].Type == HotkeyType.Program)
             {
-                // Reopens the dialog at the current target even when the existing button is a key
-                // combination.
                 dialog.InitialDirectory = CommandHandler.GetParentDirectory(Hotkeys[id].Value);
                 dialog.FileName = CommandHandler.ExtractFileOrDirectoryName(Hotkeys[id].Value);
             }
@@ -182,10 +182,14 @@ namespace TeldaVik
         }
         /// <summary>
         /// Deletion only blanks the name; the entry stays in the dictionary and registry and is
-        /// hidden from GetSettings. Throws if id is not present.
+        /// hidden from GetSettings. An id that was never set is left alone.
         /// </summary>
         static public void DeleteHotkey(int id)
         {
+            if (!Hotkeys.ContainsKey(id))
+            {
+                return;
+            }
             Hotkeys[id].Name = "";
             SaveHotkey(id);
         }

@@ -519,9 +519,12 @@ namespace TeldaVik
                 }
                 else if (connectResult == NetworkHandlerCommon.ConnectResult.UpdateServer)
                 {
-                    // Launch update form
-                    UpdateForm updateForm = new UpdateForm();
-                    updateForm.Show();
+                    // Launch update form on the UI thread, whose message loop runs it
+                    Program.mainForm.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        UpdateForm updateForm = new UpdateForm();
+                        updateForm.Show();
+                    }));
                 }
                 else if (connectResult == NetworkHandlerCommon.ConnectResult.UpdateClient)
                 {
