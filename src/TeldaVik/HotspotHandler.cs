@@ -244,6 +244,7 @@ namespace TeldaVik
             public DOT11_PHY_TYPE dot11PhyType;
             public uint ulChannelFrequency;
             public uint dwNumberOfPeers;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
             public WLAN_HOSTED_NETWORK_PEER_STATE[] PeerList;
         };
 

@@ -277,7 +277,7 @@ namespace TeldaVik
             }
             catch (SocketException e)
             {
-                if (e.SocketErrorCode == SocketError.Interrupted)
+                if (e.SocketErrorCode == SocketError.Interrupted || isStopping)
                 {
                     // Just exit the loop, no need to do any additional work
                     return;
@@ -946,7 +946,7 @@ namespace TeldaVik
             }
             catch (SocketException e)
             {
-                if (e.SocketErrorCode == SocketError.Interrupted)
+                if (e.SocketErrorCode == SocketError.Interrupted || isStopping)
                 {
                     // Just exit the loop, no need to do any additional work
                     return;

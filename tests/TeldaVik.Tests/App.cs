@@ -212,8 +212,15 @@ namespace TeldaVik.Tests
         /// </summary>
         public void Dispose()
         {
+            long mark = Mark();
+            int logLength = Log().Length;
             Call("btExit_Click", null, EventArgs.Empty);
             WaitUntil(() => Exited);
+            Thread.Sleep(500);
+            Assert.DoesNotContain("An unexpected error occurred", Log().Substring(logLength));
+            // Exit stops the hosted network and closes the WiFi service's handle.
+            Assert.Contains("wlanapi: WlanHostedNetworkStopUsing", StandInsSince(mark));
+            Assert.Contains("wlanapi: WlanCloseHandle", StandInsSince(mark));
             using (TcpClient client = new TcpClient())
             {
                 Assert.ThrowsAny<SocketException>(() => client.Connect("127.0.0.1", 61314));
@@ -247,7 +254,7 @@ namespace TeldaVik.Tests
             udp.Send(packet, packet.Length, new IPEndPoint(IPAddress.Loopback, 61314));
         }
 
-        public string TryReceive(int timeout = 3000)
+        public string TryReceive(int timeout = 10000)
         {
             udp.Client.ReceiveTimeout = timeout;
             try

@@ -159,7 +159,8 @@ namespace TeldaVik.Tests
                     Assert.Empty(Phone.Tcp("CommandGetProcesses"));
 
                     Assert.Equal((int)NetworkHandlerCommon.ConnectResult.AuthenticationFailure, int.Parse(phone.Connect("wrong").Split('|')[1]));
-                    Assert.Null(phone.Ask(App.Machine + "|Ping|6"));
+                    phone.Send(App.Machine + "|Ping|6");
+                    Assert.Null(phone.TryReceive(1000));
 
                     Assert.Equal((int)NetworkHandlerCommon.ConnectResult.Connected, int.Parse(phone.Connect(NetworkHandlerCommon.GenerateHashedPassword("secret2")).Split('|')[1]));
                     Assert.Equal("Ping|7", phone.Ask(App.Machine + "|Ping|7"));
