@@ -1021,7 +1021,7 @@ namespace TeldaVik
             // progressBarMicrophone
             // 
             this.progressBarMicrophone.Location = new System.Drawing.Point(108, 96);
-            this.progressBarMicrophone.Maximum = 10;
+            this.progressBarMicrophone.Maximum = 100;
             this.progressBarMicrophone.Name = "progressBarMicrophone";
             this.progressBarMicrophone.Size = new System.Drawing.Size(244, 23);
             this.progressBarMicrophone.TabIndex = 10;
