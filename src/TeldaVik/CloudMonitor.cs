@@ -90,7 +90,7 @@ namespace TeldaVik
 
                 TcpClient tcpClient = new System.Net.Sockets.TcpClient();
 
-                tcpClient.Connect(new IPEndPoint(IPAddress.Parse("203.0.113.10"), 61315));
+                tcpClient.Connect(new IPEndPoint(IPAddress.Parse(CloudHandler.GetCloudAddress()), 61315));
 
                 var clientStream = tcpClient.GetStream();
                 clientStream.Write(bytes, 0, bytes.Length);
@@ -150,7 +150,7 @@ namespace TeldaVik
 
                 TcpClient tcpClient = new System.Net.Sockets.TcpClient();
 
-                tcpClient.Connect(new IPEndPoint(IPAddress.Parse("203.0.113.10"), 61315));
+                tcpClient.Connect(new IPEndPoint(IPAddress.Parse(CloudHandler.GetCloudAddress()), 61315));
 
                 var clientStream = tcpClient.GetStream();
                 clientStream.Write(bytes, 0, bytes.Length);

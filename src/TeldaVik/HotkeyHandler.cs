@@ -16,7 +16,7 @@ namespace TeldaVik
         {
             // Seeds three default buttons only when the CustomRemote key is absent, so deleted
             // defaults are not recreated later.
-            if (!regKey.GetSubKeyNames().Contains("CustomRemote"))
+            if (!regKey.GetSubKeyNames().Contains("CustomRemote", StringComparer.OrdinalIgnoreCase))
             {
                 using (RegistryKey key = regKey.CreateSubKey("CustomRemote"))
                 {

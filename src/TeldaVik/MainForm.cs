@@ -911,7 +911,7 @@ namespace TeldaVik
                 cloudMonitor.Start();
             }
 
-            if (!regKey.GetSubKeyNames().Contains("InternetAccessibility"))
+            if (!regKey.GetSubKeyNames().Contains("InternetAccessibility", StringComparer.OrdinalIgnoreCase))
             {
                 using (RegistryKey rkInternetAccessibility = regKey.CreateSubKey("InternetAccessibility"))
                 {

@@ -44,6 +44,11 @@ namespace TeldaVik.Tests
             dup2((int)standIns.SafeFileHandle.DangerousGetHandle(), 2);
             Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run").Close();
             Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\PC Remote", false);
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RegistryPath))
+            {
+                // The cloud relay and its monitor go to the relay stand-in on this machine.
+                key.SetValue("CloudAddress", "127.0.0.1");
+            }
 
             ManualResetEvent shown = new ManualResetEvent(false);
             uiThread = new Thread(() =>
