@@ -210,7 +210,7 @@ namespace TeldaVik
                 {
                     numFailures++;
                     numConsegutiveFailures++;
-                    LogHandler.WriteLine("Failed check at: " + lastSuccessfulCheck.ToString("d"));
+                    LogHandler.WriteLine("Failed check at: " + DateTime.Now.ToString("d"));
                     // The test is strictly greater than, so the first alert goes out on the fourth
                     // failure in a row. One is then sent on every later hourly failure until a
                     // check succeeds and resets the counter.
@@ -232,6 +232,7 @@ namespace TeldaVik
                 LogHandler.WriteLine("Unexpected error: " + exc);
                 MessageBox.Show("Unexpected error: " + exc, "Cloud Monitor Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+            UpdateStatus();
         }
 
         private void UpdateStatus()
@@ -245,9 +246,9 @@ namespace TeldaVik
                 // swallowed, so a status update never affects the monitor.
                 Program.mainForm.Invoke(new UpdateCloudMonitorStatusDelegate(Program.mainForm.UpdateCloudMonitorStatus),
                     lastSuccessfulCheckReport,
-                    numSuccesses,
-                    numFailures,
-                    numConsegutiveFailures);
+                    numSuccesses.ToString(),
+                    numFailures.ToString(),
+                    numConsegutiveFailures.ToString());
             }
             catch
             { }
@@ -263,7 +264,7 @@ namespace TeldaVik
             String _pass = "<SMTP_PASSWORD>";
 
             SmtpClient client = new SmtpClient();
-            client.Host = "smtp.gmail.com"; //Or Your SMTP Server Address
+            client.Host = GetSetting("CloudMonitorMailServer", "smtp.gmail.com");
             // Port 587 with EnableSsl makes SmtpClient upgrade the connection with STARTTLS.
             client.Port = 587;
             client.EnableSsl = true;
@@ -306,7 +307,7 @@ namespace TeldaVik
 
             string accountName = "<STORAGE_ACCOUNT_NAME>";
             string accountKey = "<STORAGE_ACCOUNT_KEY>";
-            string baseUri = "http://stats-account.blob.example/";
+            string baseUri = GetSetting("CloudMonitorStorageAddress", "http://stats-account.blob.example/");
             string container = "diagnostics-mycustomlogs-container";
 
             StorageCredentialsAccountAndKey credentials = new StorageCredentialsAccountAndKey(accountName, accountKey);
@@ -476,6 +477,16 @@ namespace TeldaVik
             if (DateTime.Now.Subtract(lastReportDateString) <= new TimeSpan(0, 0, 0, 0, STATS_INTERVAL))
                 return true;
             return false;
+        }
+
+        /// <summary>A registry value beside the others, or the default where none is set.</summary>
+        private static string GetSetting(string name, string defaultValue)
+        {
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\PC Remote\PC Remote"))
+            {
+                string value = key == null ? null : key.GetValue(name) as string;
+                return string.IsNullOrEmpty(value) ? defaultValue : value;
+            }
         }
 
         private DateTime GetLastReportDate()

@@ -46,8 +46,10 @@ namespace TeldaVik.Tests
             Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\PC Remote", false);
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RegistryPath))
             {
-                // The cloud relay and its monitor go to the relay stand-in on this machine.
+                // The cloud relay and its monitor go to the relay stand-in on this machine, and
+                // the monitor's mail to the mail stand-in.
                 key.SetValue("CloudAddress", "127.0.0.1");
+                key.SetValue("CloudMonitorMailServer", "localhost");
             }
 
             ManualResetEvent shown = new ManualResetEvent(false);
