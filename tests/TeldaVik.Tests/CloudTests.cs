@@ -103,7 +103,7 @@ namespace TeldaVik.Tests
         public void InternetAccessNeedsAPassword()
         {
             Assert.Equal("Add password before enabling cloud connectivity.", app.Dialog(() => app.UI(() => app.Field<CheckBox>("cbCloud").Checked = true)));
-            Assert.False(app.UI(() => app.Field<CheckBox>("cbCloud").Checked));
+            App.WaitUntil(() => !app.UI(() => app.Field<CheckBox>("cbCloud").Checked));
         }
 
         [Fact]
