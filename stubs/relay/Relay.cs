@@ -38,6 +38,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using Microsoft.Win32;
+using TeldaVik;
 using TeldaVikClient.Utilities;
 
 namespace TeldaVikRelay
@@ -164,19 +165,9 @@ namespace TeldaVikRelay
             connection.Close();
         }
 
-        public static byte[] Packet(NetworkHandlerCommon.CloudControl control, string text)
-        {
-            byte[] payload = NetworkHandlerCommon.Encrypt(NetworkHandlerCommon.GetEncryptor(), text);
-            byte[] packet = new byte[NetworkHandlerCommon.MIN_CLOUD_CONTROL_SIZE + payload.Length];
-            NetworkHandlerCommon.WriteLength(packet, (uint)payload.Length);
-            packet[4] = (byte)control;
-            payload.CopyTo(packet, NetworkHandlerCommon.MIN_CLOUD_CONTROL_SIZE);
-            return packet;
-        }
-
         public static void Write(NetworkStream stream, NetworkHandlerCommon.CloudControl control, string text)
         {
-            byte[] packet = Packet(control, text);
+            byte[] packet = CloudHandler.StringToCloudPacket(control, text);
             lock (stream)
             {
                 stream.Write(packet, 0, packet.Length);
@@ -202,8 +193,10 @@ namespace TeldaVikRelay
             {
                 return null;
             }
-            control = (NetworkHandlerCommon.CloudControl)header[4];
-            return length == 0 ? "" : NetworkHandlerCommon.Decrypt(NetworkHandlerCommon.GetDecryptor(), payload, 0, payload.Length);
+            byte[] packet = new byte[header.Length + payload.Length];
+            header.CopyTo(packet, 0);
+            payload.CopyTo(packet, header.Length);
+            return CloudHandler.CloudPacketToString(packet, packet.Length, out control);
         }
 
         private static byte[] ReadExactly(NetworkStream stream, int count)
