@@ -264,7 +264,7 @@ namespace TeldaVik
             String _pass = "<SMTP_PASSWORD>";
 
             SmtpClient client = new SmtpClient();
-            client.Host = GetSetting("CloudMonitorMailServer", "smtp.gmail.com");
+            client.Host = CloudHandler.GetSetting("CloudMonitorMailServer", "smtp.gmail.com");
             // Port 587 with EnableSsl makes SmtpClient upgrade the connection with STARTTLS.
             client.Port = 587;
             client.EnableSsl = true;
@@ -307,7 +307,7 @@ namespace TeldaVik
 
             string accountName = "<STORAGE_ACCOUNT_NAME>";
             string accountKey = "<STORAGE_ACCOUNT_KEY>";
-            string baseUri = GetSetting("CloudMonitorStorageAddress", "http://stats-account.blob.example/");
+            string baseUri = CloudHandler.GetSetting("CloudMonitorStorageAddress", "http://stats-account.blob.example/");
             string container = "diagnostics-mycustomlogs-container";
 
             StorageCredentialsAccountAndKey credentials = new StorageCredentialsAccountAndKey(accountName, accountKey);
@@ -477,16 +477,6 @@ namespace TeldaVik
             if (DateTime.Now.Subtract(lastReportDateString) <= new TimeSpan(0, 0, 0, 0, STATS_INTERVAL))
                 return true;
             return false;
-        }
-
-        /// <summary>A registry value beside the others, or the default where none is set.</summary>
-        private static string GetSetting(string name, string defaultValue)
-        {
-            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\PC Remote\PC Remote"))
-            {
-                string value = key == null ? null : key.GetValue(name) as string;
-                return string.IsNullOrEmpty(value) ? defaultValue : value;
-            }
         }
 
         private DateTime GetLastReportDate()
