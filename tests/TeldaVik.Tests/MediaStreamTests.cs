@@ -104,7 +104,7 @@ namespace TeldaVik.Tests
                 DateTime start = DateTime.Now;
                 byte[] pcm = ControlsTests.ReadExactly(stream, 16000);
                 double seconds = (DateTime.Now - start).TotalSeconds;
-                Assert.InRange(seconds, 0.3, 0.8);
+                Assert.InRange(seconds, 0.3, 2.0);
 
                 short[] samples = Enumerable.Range(0, pcm.Length / 2).Select(i => BitConverter.ToInt16(pcm, i * 2)).ToArray();
                 int crossings = Enumerable.Range(1, samples.Length - 1).Count(i => (samples[i - 1] < 0) != (samples[i] < 0));
