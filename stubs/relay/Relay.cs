@@ -215,17 +215,29 @@ namespace TeldaVikRelay
             return buffer;
         }
 
+        /// <summary>The fields of the Connect that opens a connection; null, and closed, without one.</summary>
+        private string[] ReadConnect(TcpClient connection)
+        {
+            NetworkHandlerCommon.CloudControl control;
+            string text = Read(connection.GetStream(), out control);
+            if (text == null || control != NetworkHandlerCommon.CloudControl.Connect)
+            {
+                Close(connection);
+                return null;
+            }
+            return text.Split(NetworkHandlerCommon.DELIMITER);
+        }
+
         private void HandleServer(TcpClient connection)
         {
             NetworkStream stream = connection.GetStream();
             NetworkHandlerCommon.CloudControl control;
-            string text = Read(stream, out control);
-            if (text == null || control != NetworkHandlerCommon.CloudControl.Connect)
+            string text;
+            string[] parts = ReadConnect(connection);
+            if (parts == null)
             {
-                Close(connection);
                 return;
             }
-            string[] parts = text.Split(NetworkHandlerCommon.DELIMITER);
             NetworkHandlerCommon.ConnectionType type = (NetworkHandlerCommon.ConnectionType)int.Parse(parts[0]);
             int request = int.Parse(parts[1]);
             string serverID = parts[2];
@@ -291,13 +303,12 @@ namespace TeldaVikRelay
         {
             NetworkStream stream = connection.GetStream();
             NetworkHandlerCommon.CloudControl control;
-            string text = Read(stream, out control);
-            if (text == null || control != NetworkHandlerCommon.CloudControl.Connect)
+            string text;
+            string[] parts = ReadConnect(connection);
+            if (parts == null)
             {
-                Close(connection);
                 return;
             }
-            string[] parts = text.Split(NetworkHandlerCommon.DELIMITER);
             NetworkHandlerCommon.ConnectionType type = (NetworkHandlerCommon.ConnectionType)int.Parse(parts[0]);
             string serverID = parts[2];
             string clientName = parts[5];
