@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using TeldaVik;
@@ -219,6 +220,26 @@ namespace TeldaVik.Tests
             finally
             {
                 Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void ProcessListAnswersWhileProcessesEnd()
+        {
+            ManualResetEventSlim stop = new ManualResetEventSlim();
+            Thread churn = new Thread(() => { while (!stop.IsSet) { Process.Start("true").WaitForExit(); } });
+            churn.Start();
+            try
+            {
+                for (int i = 0; i < 10; i++)
+                {
+                    Assert.Contains(Process.GetCurrentProcess().ProcessName, TcpText("CommandGetProcesses").Split('|').Skip(1));
+                }
+            }
+            finally
+            {
+                stop.Set();
+                churn.Join();
             }
         }
 
