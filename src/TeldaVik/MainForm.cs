@@ -851,7 +851,7 @@ namespace TeldaVik
         {
             if (cbCloud.Checked)
             {
-                if (!cbPassword.Checked)
+                if (!IsPasswordProtected())
                 {
                     MessageBox.Show("Add password before enabling cloud connectivity.",
                         "PC Remote Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1043,6 +1043,7 @@ namespace TeldaVik
             if (cloudHandler != null)
             {
                 cloudHandler.Stop();
+                cloudHandler = null;
             }
         }
 

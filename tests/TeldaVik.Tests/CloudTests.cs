@@ -102,6 +102,8 @@ namespace TeldaVik.Tests
         [Fact]
         public void InternetAccessNeedsAPassword()
         {
+            // A ticked password box is no password until one is applied.
+            app.Tick("cbPassword", true);
             Assert.Equal("Add password before enabling cloud connectivity.", app.Dialog(() => app.UI(() => app.Field<CheckBox>("cbCloud").Checked = true)));
             App.WaitUntil(() => !app.UI(() => app.Field<CheckBox>("cbCloud").Checked));
         }
@@ -232,6 +234,15 @@ namespace TeldaVik.Tests
                     return phone.Result == NetworkHandlerCommon.ConnectResult.Cloud_ServerNotConnected;
                 }
             });
+
+            // Disabled, a new password does not connect it again.
+            app.SetPassword("cloud5");
+            Thread.Sleep(1000);
+            Assert.Equal("Disabled", Status());
+            using (CloudPhone phone = new CloudPhone(app, "cloud5", Guid.NewGuid()))
+            {
+                Assert.Equal(NetworkHandlerCommon.ConnectResult.Cloud_ServerNotConnected, phone.Result);
+            }
         }
 
         [Fact]
