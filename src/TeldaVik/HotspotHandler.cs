@@ -55,7 +55,7 @@ namespace TeldaVik
         private static extern uint WlanHostedNetworkForceStop(IntPtr hClientHandle, out WLAN_HOSTED_NETWORK_REASON pFailReason, IntPtr pReserved);
 
         [DllImport("wlanapi.dll", SetLastError = true)]
-        private static extern UInt32 WlanHostedNetworkQueryStatus(IntPtr hClientHandle, out WLAN_HOSTED_NETWORK_STATUS pWlanHostedNetworkStatus, IntPtr pReserved);
+        private static extern UInt32 WlanHostedNetworkQueryStatus(IntPtr hClientHandle, out IntPtr ppWlanHostedNetworkStatus, IntPtr pReserved);
 
         [DllImport("Wlanapi.dll", SetLastError = true)]
         private static extern uint WlanHostedNetworkQueryProperty(IntPtr hClientHandle, WLAN_HOSTED_NETWORK_OPCODE OpCode, out uint pDataSize, out IntPtr ppvData, out WLAN_OPCODE_VALUE_TYPE pWlanOpcodeValueType, IntPtr pReserved);
@@ -451,8 +451,8 @@ namespace TeldaVik
             isSupported = false;
             isRunning = false;
 
-            WLAN_HOSTED_NETWORK_STATUS hostedNetworkStatus;
-            uint opStatus = WlanHostedNetworkQueryStatus(clientHandle, out hostedNetworkStatus, IntPtr.Zero);
+            IntPtr pHostedNetworkStatus;
+            uint opStatus = WlanHostedNetworkQueryStatus(clientHandle, out pHostedNetworkStatus, IntPtr.Zero);
             if (opStatus != 0)
             {
                 LogHandler.WriteLine("Failed querying WiFi: " + opStatus);
@@ -460,6 +460,9 @@ namespace TeldaVik
                 return;
             }
             isSupported = true;
+            // The WLAN service allocates the status; it is copied and then freed.
+            WLAN_HOSTED_NETWORK_STATUS hostedNetworkStatus = (WLAN_HOSTED_NETWORK_STATUS)Marshal.PtrToStructure(pHostedNetworkStatus, typeof(WLAN_HOSTED_NETWORK_STATUS));
+            WlanFreeMemory(pHostedNetworkStatus);
 
             LogHandler.WriteLineVerbose("WiFi state: " + hostedNetworkStatus.HostedNetworkState.NewState);
             IsRunning = (hostedNetworkStatus.HostedNetworkState.NewState == WLAN_HOSTED_NETWORK_STATE.wlan_hosted_network_active);

@@ -1354,6 +1354,7 @@ namespace TeldaVik
             {
                 LogHandler.WriteLine("Registry has disabled hotspot feature");
                 tabControl1.TabPages.RemoveByKey("tabHotspot");
+                return;
             }
 
             if (Environment.OSVersion.Version.Major < 6)

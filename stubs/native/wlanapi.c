@@ -142,11 +142,13 @@ uint32_t WlanHostedNetworkInitSettings(void *handle, int32_t *fail_reason, void 
     return ERROR_SUCCESS;
 }
 
-uint32_t WlanHostedNetworkQueryStatus(void *handle, HOSTED_NETWORK_STATUS *status, void *reserved)
+/* Like the service, hands back a status that it allocates and WlanFreeMemory frees. */
+uint32_t WlanHostedNetworkQueryStatus(void *handle, HOSTED_NETWORK_STATUS **status_out, void *reserved)
 {
     if (!valid(handle))
         return ERROR_INVALID_HANDLE;
-    memset(status, 0, sizeof *status);
+    HOSTED_NETWORK_STATUS *status = calloc(1, sizeof *status);
+    *status_out = status;
     pthread_mutex_lock(&lock);
     status->state.old_state = state;
     status->state.new_state = state;
@@ -154,6 +156,12 @@ uint32_t WlanHostedNetworkQueryStatus(void *handle, HOSTED_NETWORK_STATUS *statu
     fprintf(stderr, "wlanapi: WlanHostedNetworkQueryStatus state=%s\n", status->state.new_state == STATE_ACTIVE ? "active" : "idle");
     fflush(stderr);
     return ERROR_SUCCESS;
+}
+
+void WlanFreeMemory(void *memory)
+{
+    free(memory);
+    say("WlanFreeMemory");
 }
 
 uint32_t WlanHostedNetworkSetSecondaryKey(void *handle, uint32_t key_length, const char *key, int is_pass_phrase,

@@ -83,6 +83,9 @@ namespace TeldaVik.Tests
             App.WaitUntil(() => app.UI(() => app.Field<Label>("lbHotspotStatus").Text) == "Running");
             try
             {
+                bool isSupported, isRunning;
+                HotspotHandler.GetStatus(out isSupported, out isRunning);
+                Assert.True(isSupported && isRunning);
                 Assert.Equal("Stop Hotspot", app.UI(() => app.Field<Button>("btHotspot").Text));
                 Assert.Equal("192.168.173.1 (Hotspot IP)", app.UI(() => app.Field<Label>("lbIPValue").Text));
                 Assert.True(app.UI(() => app.Field<Label>("lbHotspotWarning").Visible));
