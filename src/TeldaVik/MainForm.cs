@@ -658,7 +658,7 @@ namespace TeldaVik
             {
                 IPAddress networkAddress = NetworkHandler.GetNetworkAddress(ipV4Addresses.ElementAt(0), ipV6Addresses.ElementAt(0));
                 TroubleshootForm noNetForm = new TroubleshootForm(TroubleshootForm.TroubleshootCode.CheckPhoneIP,
-                    ipV4Addresses.ElementAt(0), networkAddress);
+                    ipV4Addresses.ElementAt(0), networkAddress, ipV6Addresses.ElementAt(0));
                 noNetForm.ShowDialog();
             }
         }

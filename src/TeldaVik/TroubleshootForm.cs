@@ -35,6 +35,7 @@ namespace TeldaVik
         //Set of variables used for Phone IP address troubleshooting
         private IPAddress ipAddress;
         private IPAddress networkAddress;
+        private IPAddress netmask;
         private IPAddress phoneIP;
         private Thread threadTestPhoneIP;
         /// <summary>
@@ -59,16 +60,17 @@ namespace TeldaVik
         private Label lbWait;
 
         //Set of parameteriezed constructors
-        public TroubleshootForm(TroubleshootForm.TroubleshootCode code, IPAddress ipv4Address, IPAddress ipv4NetworkAddress)
+        public TroubleshootForm(TroubleshootForm.TroubleshootCode code, IPAddress ipv4Address, IPAddress ipv4NetworkAddress, IPAddress ipv4Netmask)
         {
             ipAddress = ipv4Address;
             networkAddress = ipv4NetworkAddress;
+            netmask = ipv4Netmask;
             Init(code);
         }
 
         /// <summary>
-        /// Leaves ipAddress and networkAddress null, so this constructor suits every code except
-        /// CheckPhoneIP.
+        /// Leaves ipAddress, networkAddress and netmask null, so this constructor suits every code
+        /// except CheckPhoneIP.
         /// </summary>
         public TroubleshootForm(TroubleshootForm.TroubleshootCode code)
         {
@@ -176,7 +178,18 @@ namespace TeldaVik
             for (int i = 0; i < 3; i++)
             {
                 //Send a ICMP message to the Phone's IP address
-                PingReply reply = pingSender.Send(phoneIP);
+                PingReply reply;
+                try
+                {
+                    reply = pingSender.Send(phoneIP);
+                }
+                catch (Exception exp)
+                {
+                    // Sending can fail, for example while the network is down (PingException, or a
+                    // SocketException under Mono): that attempt failed.
+                    LogHandler.WriteLine("Result of ping from PC to Phone: " + exp.Message);
+                    continue;
+                }
 
                 //Display Pinging status
                 LogHandler.WriteLine("Result of ping from PC to Phone: " + reply.Status);
@@ -188,6 +201,7 @@ namespace TeldaVik
                     break;
                 }
             }
+            pingSender.Dispose();
     
             // Invoke throws if the form's handle is gone by the time the pings finish. The
             // exception is swallowed, so the result is dropped and the worker thread simply ends.
@@ -298,12 +312,13 @@ namespace TeldaVik
             LogHandler.WriteLine("Troubleshooting using phone IP address: " + phoneIP);
 
             //Make sure that both PC and Phone are connected to the network  
-            //by comparing the Phone IP address against the network address
+            //by comparing the Phone IP address under the PC's netmask against the network address
             byte[] bytes = networkAddress.GetAddressBytes(); 
-            if (bytes[0] != (bytes[0] & Int32.Parse(tbIP1.Text)) ||
-                bytes[1] != (bytes[1] & Int32.Parse(tbIP2.Text)) ||
-                bytes[2] != (bytes[2] & Int32.Parse(tbIP3.Text)) ||
-                bytes[3] != (bytes[3] & Int32.Parse(tbIP4.Text)) )
+            byte[] maskBytes = netmask.GetAddressBytes();
+            if (bytes[0] != (maskBytes[0] & Int32.Parse(tbIP1.Text)) ||
+                bytes[1] != (maskBytes[1] & Int32.Parse(tbIP2.Text)) ||
+                bytes[2] != (maskBytes[2] & Int32.Parse(tbIP3.Text)) ||
+                bytes[3] != (maskBytes[3] & Int32.Parse(tbIP4.Text)) )
             {
                 //Display appropriate message
                 string message = String.Format("Error 2003: Your Phone is connected to a different network. " +

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
@@ -182,6 +183,41 @@ namespace TeldaVik.Tests
             // The Log File button offers troubleshooting first.
             Assert.Contains("troubleshoot", app.Dialog(() => app.Call("btLog_Click", null, EventArgs.Empty), answer: DialogResult.Yes));
             Assert.Contains("Error 2001", app.Dialog(() => { }, "TroubleshootForm"));
+
+            // A phone address on another subnet of the PC's network is refused before any ping; a
+            // ping that cannot be sent, as to the network's broadcast address, is a failed one.
+            Assert.Contains("Error 2003", TestPhoneIP("127.0.1.10", "127.0.1.0", "127.0.3.5"));
+            Assert.Contains("Error 2005", TestPhoneIP("127.255.255.10", "127.255.255.0", "127.255.255.255"));
+        }
+
+        /// <summary>The phone address check of a PC on a /24 network; gives the message it shows.</summary>
+        private string TestPhoneIP(string pc, string network, string phone)
+        {
+            TroubleshootForm form = app.UI(() => new TroubleshootForm(TroubleshootForm.TroubleshootCode.CheckPhoneIP,
+                IPAddress.Parse(pc), IPAddress.Parse(network), IPAddress.Parse("255.255.255.0")));
+            try
+            {
+                app.UI(() =>
+                {
+                    form.Show();
+                    string[] octets = phone.Split('.');
+                    for (int i = 0; i < 4; i++)
+                    {
+                        Field<TextBox>(form, "tbIP" + (i + 1)).Text = octets[i];
+                    }
+                });
+                MethodInfo test = typeof(TroubleshootForm).GetMethod("btTestIP_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+                return app.Dialog(() => test.Invoke(form, new object[] { null, EventArgs.Empty }));
+            }
+            finally
+            {
+                app.UI(() => form.Dispose());
+            }
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         [Fact]
