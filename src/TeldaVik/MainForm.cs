@@ -7,6 +7,7 @@ using TeldaVikClient.Utilities;
 using System.Diagnostics;
 using System.Net;
 using System.Linq;
+using System.Threading.Tasks;
 using Microsoft.WindowsAPICodePack.Net;
 
 namespace TeldaVik
@@ -158,11 +159,13 @@ namespace TeldaVik
             }
 
             process.Start();
+            // Read while waiting, so that the program never blocks on a full output pipe.
+            Task<string> output = process.StandardOutput.ReadToEndAsync();
             if (!process.WaitForExit(30000))
             {
                 throw new Exception("Timeout while executing: " + filename + " " + arguments);
             }
-            return process.StandardOutput.ReadToEnd();
+            return output.Result;
         }
 
         /// <summary>

@@ -221,6 +221,13 @@ namespace TeldaVik.Tests
         }
 
         [Fact]
+        public void CommandOutputLargerThanThePipeIsReadWhole()
+        {
+            string output = MainForm.LaunchCommand("seq", "30000");
+            Assert.EndsWith("\n29999\n30000\n", output);
+        }
+
+        [Fact]
         public void EncodedPacketsThatAreNotBase64DecodeToNothing()
         {
             byte[] packet = System.Text.Encoding.UTF8.GetBytes("not base64!");
