@@ -88,7 +88,7 @@ namespace TeldaVik
                     Program.mainForm.MachineName(), Environment.OSVersion.Version.Major, Environment.OSVersion.Version.Minor, "");
                 var bytes = CloudHandler.StringToCloudPacket(CloudControl.Connect, data);
 
-                TcpClient tcpClient = new System.Net.Sockets.TcpClient();
+                using TcpClient tcpClient = new System.Net.Sockets.TcpClient();
 
                 tcpClient.Connect(new IPEndPoint(IPAddress.Parse(CloudHandler.GetCloudAddress()), 61315));
 
@@ -148,7 +148,7 @@ namespace TeldaVik
                     Program.mainForm.MachineName(), Environment.OSVersion.Version.Major, Environment.OSVersion.Version.Minor, "");
                 var bytes = CloudHandler.StringToCloudPacket(CloudControl.Connect, data);
 
-                TcpClient tcpClient = new System.Net.Sockets.TcpClient();
+                using TcpClient tcpClient = new System.Net.Sockets.TcpClient();
 
                 tcpClient.Connect(new IPEndPoint(IPAddress.Parse(CloudHandler.GetCloudAddress()), 61315));
 
@@ -287,9 +287,14 @@ namespace TeldaVik
             // The file name is the last path segment of the blob URI. The ten characters after its
             // first '-' must parse as a date, in the yyyy-MM-dd form compared below.
             var pieces = blobUri.Substring(blobUri.LastIndexOf('/') + 1);
-            // DateTime.Parse throws on a name without a parseable date there. That exception
-            // escapes the whole stats pass.
-            date = DateTime.Parse(pieces.Substring(pieces.IndexOf('-') + 1, 10));
+            // A name without a parseable date there is dated now: it is kept, and it is no stats
+            // blob.
+            int dateStart = pieces.IndexOf('-') + 1;
+            if (pieces.Length < dateStart + 10 || !DateTime.TryParse(pieces.Substring(dateStart, 10), out date))
+            {
+                date = DateTime.Now;
+                return false;
+            }
             // The date is parsed from every blob name, but only names starting with "Stats-" are
             // reported as stats blobs.
             return pieces.StartsWith("Stats-");
@@ -297,8 +302,8 @@ namespace TeldaVik
 
         private void StatsCallback(Object stateInfo)
         {
-            // The registry check keeps the report to once per 24 hours even though the timer
-            // restarts on every launch.
+            // The registry check keeps the report to once a day even though the timer restarts
+            // on every launch.
             if (SkipReport())
                 return;
 
@@ -471,10 +476,9 @@ namespace TeldaVik
         private bool SkipReport()
         {
             var lastReportDateString = GetLastReportDate();
-            // The report is skipped if the last one was sent 24 hours ago or less. A report
-            // written slightly under 24 hours before the next tick therefore pushes the following
-            // report one more day.
-            if (DateTime.Now.Subtract(lastReportDateString) <= new TimeSpan(0, 0, 0, 0, STATS_INTERVAL))
+            // The report is skipped if the last one was sent today. A report written on the
+            // previous tick, slightly under 24 hours ago, does not hold back today's.
+            if (DateTime.Now.Date == lastReportDateString.Date)
                 return true;
             return false;
         }

@@ -154,6 +154,9 @@ namespace TeldaVik.Tests
             string keptEdge = Blob(today.AddDays(-29), "Other", "x");
             string deletedEdge = Blob(today.AddDays(-31), "Other", "x");
             string deletedStats = Blob(today.AddDays(-45), "Stats", "x");
+            // Names without a date are kept and not read.
+            string[] undated = new[] { "readme.txt", "notes.txt" }.Select(name => Path.Combine(Path.GetDirectoryName(yesterday), name)).ToArray();
+            Array.ForEach(undated, path => File.WriteAllText(path, "x"));
 
             before = Mails();
             Run("StatsCallback");
@@ -162,14 +165,19 @@ namespace TeldaVik.Tests
             string report = mails[0].Replace("=\r\n", "").Replace("\r\n", "\n");
             Assert.Contains("Server Stats:\nHourly Average Active Connections = 3\nTotal Successful Connections = 5\nTotal Failed Connections = 1\nTotal Leaked Connections = 2\nTotal Pings = 35\nTotal Relay Packets = 110", report);
             Assert.Contains("Client Stats:\nHourly Average Active Connections = 1\nTotal Successful Connections = 3\nTotal Failed Connections = 2\nTotal Leaked Connections = 1\nTotal Pings = 20\nTotal Relay Packets = 50\nTotal Control Packets = 7", report);
-            Assert.True(File.Exists(yesterday) && File.Exists(older) && File.Exists(keptEdge));
+            Assert.True(File.Exists(yesterday) && File.Exists(older) && File.Exists(keptEdge) && undated.All(File.Exists));
             Assert.False(File.Exists(deletedEdge) || File.Exists(deletedStats));
             Assert.NotNull(App.Key().GetValue("CloudMonitorLastReportDate"));
 
-            // Within 24 hours of that report, a restarted monitor does not send it again.
+            // On the day of that report, a restarted monitor does not send it again.
             before = Mails();
             Run("StatsCallback");
             Assert.Empty(NewMails(before));
+
+            // The next day's tick sends it, though yesterday's report is less than 24 hours old.
+            App.Key().SetValue("CloudMonitorLastReportDate", today.AddSeconds(-1).ToString());
+            Run("StatsCallback");
+            Assert.Single(NewMails(before));
         }
     }
 }
