@@ -1235,10 +1235,10 @@ namespace TeldaVik
                             string remoteFile = controlParts[1];
 
                             // Open stream, get file size and send packets
-                            using (FileStream fileStream = new FileStream(remoteFile, FileMode.Open))
+                            using (FileStream fileStream = new FileStream(remoteFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                             {
-                                int totalLen = (int)fileStream.Length;
-                                int sendLen = 0;
+                                long totalLen = fileStream.Length;
+                                long sendLen = 0;
                                 int writeLen = 1;
 
                                 while (totalLen > 0 && writeLen > 0)

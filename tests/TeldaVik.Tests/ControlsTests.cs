@@ -315,7 +315,11 @@ namespace TeldaVik.Tests
                 }
                 string saved = Path.Combine(NetworkHandler.GetDataDirectory(), "sent.txt");
                 App.WaitUntil(() => File.Exists(saved) && new FileInfo(saved).Length == content.Length);
-                Assert.Equal(content, Phone.Tcp("SendFileToPhone|" + saved));
+                // Also while another program reads it.
+                using (new FileStream(saved, FileMode.Open, FileAccess.Read, FileShare.Read))
+                {
+                    Assert.Equal(content, Phone.Tcp("SendFileToPhone|" + saved));
+                }
                 File.Delete(saved);
             }
             finally
