@@ -179,6 +179,7 @@ namespace TeldaVik
                     MessageBox.Show("Error: Could not set Hotkey: " + ex.Message, "PC Remote Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
+            keysForm.Dispose();
         }
         /// <summary>
         /// Deletion only blanks the name; the entry stays in the dictionary and registry and is

@@ -50,8 +50,8 @@ namespace TeldaVik
 			{
 				ManagementScope scope = new ManagementScope();
 				ObjectQuery query = new ObjectQuery("select * from Win32_VideoController");
-				ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, query);
-				ManagementObjectCollection videoControllers = searcher.Get();
+				using ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, query);
+				using ManagementObjectCollection videoControllers = searcher.Get();
 
 				foreach (ManagementObject obj in videoControllers)
 				{
@@ -105,9 +105,12 @@ namespace TeldaVik
 				lock (CodecParams)
 				{
 					bmp = new Bitmap(screenBound.Width, screenBound.Height, g);
-					Graphics memoryGraphics = Graphics.FromImage(bmp);
-					memoryGraphics.CopyFromScreen(screenBound.X, screenBound.Y, 0, 0, screenBound.Size);
-					bmp.Save(tmpBuf, ImageFormat.Jpeg);
+					using (Graphics memoryGraphics = Graphics.FromImage(bmp))
+					{
+						memoryGraphics.CopyFromScreen(screenBound.X, screenBound.Y, 0, 0, screenBound.Size);
+					}
+					bmp.Save(tmpBuf, CodecInfo, CodecParams);
+					bmp.Dispose();
 				}
 			}
 			return tmpBuf;

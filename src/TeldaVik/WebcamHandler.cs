@@ -158,6 +158,7 @@ namespace TeldaVik
 			{
 				cloneBitmap.RotateFlip(RotateFlipType.RotateNoneFlipX);
 				cloneBitmap.Save(returnValue, ImageFormat.Jpeg);
+				cloneBitmap.Dispose();
 			}
 			else
 			{
