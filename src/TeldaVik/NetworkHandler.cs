@@ -112,7 +112,7 @@ namespace TeldaVik
             try
             {
                 // Joining multicast group
-                MulticastOption multicastOption = new MulticastOption(IPAddress.Parse("224.13.13.13"));
+                MulticastOption multicastOption = new MulticastOption(IPAddress.Parse(NetworkHandlerCommon.MulticastIP));
                 udpSocket.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.AddMembership, multicastOption);
 
                 // Set TTL
@@ -1338,7 +1338,7 @@ namespace TeldaVik
             monitorNumber = int.Parse(controlParts[1]);
 
             byte[] buffer = new byte[MaxTcpPacketsize];
-            byte[] packet = new byte[16];
+            byte[] packet = new byte[NetworkHandlerCommon.SCREEN_HEADER_LENGTH];
 
             bool clientDisconnected = false;
             do
@@ -1407,7 +1407,7 @@ namespace TeldaVik
             byte[] buffer = new byte[MaxTcpPacketsize];
             if (!Program.mainForm.WebcamDisabled)
             {
-                byte[] packet = new byte[15];
+                byte[] packet = new byte[NetworkHandlerCommon.WEBCAM_HEADER_LENGTH];
                 bool clientDisconnected = false;
                 bool retryCamera = true;
                 do
@@ -1673,17 +1673,17 @@ namespace TeldaVik
             return Path.Combine(di.Parent.FullName, "Data");
         }
 
-        private const int PortNumber = 61314;
-        private const int MaxPacketsize = 1000;
-        private const int MaxTcpPacketsize = 10000;
-        private const char ControlIDDelimiter = '|';
+        private const int PortNumber = NetworkHandlerCommon.PORT;
+        private const int MaxPacketsize = NetworkHandlerCommon.MAX_DATA;
+        private const int MaxTcpPacketsize = NetworkHandlerCommon.MAX_DATA_HIGH;
+        private const char ControlIDDelimiter = NetworkHandlerCommon.DELIMITER;
         private const int SkipControlID = 3;
 
         // Quick hack: Use ints since we currently take care of 32-bit only
         private static int killCount = 0;
 
         public static InternetExplorer ieWindow = null;
-        public static IntPtr WindowHandle = (IntPtr)0;
+        public static IntPtr WindowHandle = IntPtr.Zero;
 
         private delegate void UpdateInternetAccessibilityDelegate(Guid clientID, string clientName, bool enable);
     }
