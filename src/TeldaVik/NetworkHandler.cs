@@ -1043,7 +1043,7 @@ namespace TeldaVik
                     {
                         LogHandler.WriteLineVerbose("Received control: " + control);
 
-                        int orientation = 1;
+                        int screenCount = 1;
                         int monitorNumber = 0;
 
                         // Parse monitor number for multi-monitor support
@@ -1064,16 +1064,16 @@ namespace TeldaVik
                             }
                         }
 
-                        using (MemoryStream memoryStream = ScreenHandler.CaptureScreen(monitorNumber, out orientation))
+                        using (MemoryStream memoryStream = ScreenHandler.CaptureScreen(monitorNumber, out screenCount))
                         {
                             if (control.StartsWith("QueryScreenWithTimestamp"))
                             {
-                                // Send orientation information
-                                byte[] orientationPacket = StringToEncodedPacket(orientation.ToString() + DateTime.Now.ToString("hh:mm:ss tt", DateTimeFormatInfo.InvariantInfo));
-                                networkStream.Write(orientationPacket, 0, orientationPacket.Length);
+                                // Send the number of screens
+                                byte[] screenCountPacket = StringToEncodedPacket(screenCount.ToString() + DateTime.Now.ToString("hh:mm:ss tt", DateTimeFormatInfo.InvariantInfo));
+                                networkStream.Write(screenCountPacket, 0, screenCountPacket.Length);
                                 networkStream.Flush();
 
-                                // Let the client consume orientation packet as separate
+                                // Let the client consume screen count packet as separate
                                 // Some PCs send it far too fast
                                 Thread.Sleep(10);
                             }
@@ -1330,7 +1330,7 @@ namespace TeldaVik
         public static void HandleStreamScreen(NetworkStream networkStream, string control)
         {
             // Write screen capture
-            int orientation = 1;
+            int screenCount = 1;
 
             // Parse monitor number
             int monitorNumber = 0;
@@ -1345,13 +1345,13 @@ namespace TeldaVik
             {
                 try
                 {
-                    using (MemoryStream memoryStream = ScreenHandler.CaptureScreen(monitorNumber, out orientation))
+                    using (MemoryStream memoryStream = ScreenHandler.CaptureScreen(monitorNumber, out screenCount))
                     {
                         if (memoryStream != null && memoryStream.Length > 0)
                         {
-                            // Write command length and orientation
+                            // Write command length and number of screens
                             NetworkHandlerCommon.WriteLength(packet, (uint)memoryStream.Length);
-                            packet[4] = (byte)orientation;
+                            packet[4] = (byte)screenCount;
 
                             // Write timestamp
                             string timestamp = DateTime.Now.ToString("hh:mm:ss tt", DateTimeFormatInfo.InvariantInfo);
