@@ -348,8 +348,8 @@ namespace TeldaVik
             }
 
             bool multipleIPAddresses = false;
-            IEnumerable<IPAddress> ipV4Addresses, ipV6Addresses;
-            NetworkHandler.GetIPv4Addresses(out ipV4Addresses, out ipV6Addresses);
+            IEnumerable<IPAddress> ipV4Addresses, ipV4Netmasks;
+            NetworkHandler.GetIPv4Addresses(out ipV4Addresses, out ipV4Netmasks);
 
             if (ipV4Addresses.Count() == 1)
             {
@@ -619,8 +619,8 @@ namespace TeldaVik
 
             LogHandler.WriteLine("Started troubleshooting");
 
-            IEnumerable<IPAddress> ipV4Addresses, ipV6Addresses;
-            NetworkHandler.GetIPv4Addresses(out ipV4Addresses, out ipV6Addresses);
+            IEnumerable<IPAddress> ipV4Addresses, ipV4Netmasks;
+            NetworkHandler.GetIPv4Addresses(out ipV4Addresses, out ipV4Netmasks);
 
             if (Environment.OSVersion.Version.Major >= 6)
             {
@@ -659,10 +659,10 @@ namespace TeldaVik
             }
             else
             {
-                IPAddress networkAddress = NetworkHandler.GetNetworkAddress(ipV4Addresses.ElementAt(0), ipV6Addresses.ElementAt(0));
-                TroubleshootForm noNetForm = new TroubleshootForm(TroubleshootForm.TroubleshootCode.CheckPhoneIP,
-                    ipV4Addresses.ElementAt(0), networkAddress, ipV6Addresses.ElementAt(0));
-                noNetForm.ShowDialog();
+                IPAddress networkAddress = NetworkHandler.GetNetworkAddress(ipV4Addresses.ElementAt(0), ipV4Netmasks.ElementAt(0));
+                TroubleshootForm checkPhoneIPForm = new TroubleshootForm(TroubleshootForm.TroubleshootCode.CheckPhoneIP,
+                    ipV4Addresses.ElementAt(0), networkAddress, ipV4Netmasks.ElementAt(0));
+                checkPhoneIPForm.ShowDialog();
             }
         }
 
@@ -966,7 +966,6 @@ namespace TeldaVik
 
                 if (enable)
                 {
-                    this.panelCloud.Visible = false;
                     this.panelCloud.Visible = false;
 
                     this.EnableInternetAccessibility();
