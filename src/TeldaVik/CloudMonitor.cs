@@ -88,9 +88,9 @@ namespace TeldaVik
                     Program.mainForm.MachineName(), Environment.OSVersion.Version.Major, Environment.OSVersion.Version.Minor, "");
                 var bytes = CloudHandler.StringToCloudPacket(CloudControl.Connect, data);
 
-                using TcpClient tcpClient = new System.Net.Sockets.TcpClient();
+                using TcpClient tcpClient = new TcpClient();
 
-                tcpClient.Connect(new IPEndPoint(IPAddress.Parse(CloudHandler.GetCloudAddress()), 61315));
+                tcpClient.Connect(new IPEndPoint(IPAddress.Parse(CloudHandler.GetCloudAddress()), CLOUD_PORT_SERVER));
 
                 var clientStream = tcpClient.GetStream();
                 clientStream.Write(bytes, 0, bytes.Length);
@@ -105,7 +105,7 @@ namespace TeldaVik
                     var response = CloudHandler.CloudPacketToString(bytes, bytesRead, out control);
                     if (control == CloudControl.Connect)
                     {
-                        var pieces = response.Split('|');
+                        var pieces = response.Split(DELIMITER);
                         // The first '|'-separated field of the reply is the numeric result code. A
                         // non-numeric field throws and is caught below as a failure.
                         ConnectResult result = (ConnectResult)Int32.Parse(pieces[0]);
@@ -148,9 +148,9 @@ namespace TeldaVik
                     Program.mainForm.MachineName(), Environment.OSVersion.Version.Major, Environment.OSVersion.Version.Minor, "");
                 var bytes = CloudHandler.StringToCloudPacket(CloudControl.Connect, data);
 
-                using TcpClient tcpClient = new System.Net.Sockets.TcpClient();
+                using TcpClient tcpClient = new TcpClient();
 
-                tcpClient.Connect(new IPEndPoint(IPAddress.Parse(CloudHandler.GetCloudAddress()), 61315));
+                tcpClient.Connect(new IPEndPoint(IPAddress.Parse(CloudHandler.GetCloudAddress()), CLOUD_PORT_SERVER));
 
                 var clientStream = tcpClient.GetStream();
                 clientStream.Write(bytes, 0, bytes.Length);
@@ -162,7 +162,7 @@ namespace TeldaVik
                     var response = CloudHandler.CloudPacketToString(bytes, bytesRead, out control);
                     if (control == CloudControl.Connect)
                     {
-                        var pieces = response.Split('|');
+                        var pieces = response.Split(DELIMITER);
                         ConnectResult result = (ConnectResult)Int32.Parse(pieces[0]);
                         if (result == ConnectResult.Connected)
                         {
@@ -286,18 +286,18 @@ namespace TeldaVik
         {
             // The file name is the last path segment of the blob URI. The ten characters after its
             // first '-' must parse as a date, in the yyyy-MM-dd form compared below.
-            var pieces = blobUri.Substring(blobUri.LastIndexOf('/') + 1);
+            var fileName = blobUri.Substring(blobUri.LastIndexOf('/') + 1);
             // A name without a parseable date there is dated now: it is kept, and it is no stats
             // blob.
-            int dateStart = pieces.IndexOf('-') + 1;
-            if (pieces.Length < dateStart + 10 || !DateTime.TryParse(pieces.Substring(dateStart, 10), out date))
+            int dateStart = fileName.IndexOf('-') + 1;
+            if (fileName.Length < dateStart + 10 || !DateTime.TryParse(fileName.Substring(dateStart, 10), out date))
             {
                 date = DateTime.Now;
                 return false;
             }
             // The date is parsed from every blob name, but only names starting with "Stats-" are
             // reported as stats blobs.
-            return pieces.StartsWith("Stats-");
+            return fileName.StartsWith("Stats-");
         }
 
         private void StatsCallback(Object stateInfo)
@@ -475,33 +475,33 @@ namespace TeldaVik
 
         private bool SkipReport()
         {
-            var lastReportDateString = GetLastReportDate();
+            var lastReportDate = GetLastReportDate();
             // The report is skipped if the last one was sent today. A report written on the
             // previous tick, slightly under 24 hours ago, does not hold back today's.
-            if (DateTime.Now.Date == lastReportDateString.Date)
+            if (DateTime.Now.Date == lastReportDate.Date)
                 return true;
             return false;
         }
 
         private DateTime GetLastReportDate()
         {
-            DateTime lastReportDateString;
-            using (RegistryKey key0 = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\PC Remote\PC Remote", true))
+            DateTime lastReportDate;
+            using (RegistryKey regKey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\PC Remote\PC Remote", true))
             {
                 // With no stored value, the default is 48 hours ago, which is past the interval,
                 // so the first run always reports. The value is stored with DateTime.ToString and
                 // read back with DateTime.Parse, both using the current culture.
-                lastReportDateString = DateTime.Parse(key0.GetValue("CloudMonitorLastReportDate", DateTime.Now.Subtract(new TimeSpan(0, 0, 0, 0, STATS_INTERVAL*2)).ToString()).ToString());
+                lastReportDate = DateTime.Parse(regKey.GetValue("CloudMonitorLastReportDate", DateTime.Now.Subtract(new TimeSpan(0, 0, 0, 0, STATS_INTERVAL*2)).ToString()).ToString());
             }
-            return lastReportDateString;
+            return lastReportDate;
         }
 
         private void SetLastReportDate()
         {
-            using (RegistryKey key0 = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\PC Remote\PC Remote", true))
+            using (RegistryKey regKey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\PC Remote\PC Remote", true))
             {
                 // This is read back by GetLastReportDate to throttle the next report.
-                key0.SetValue("CloudMonitorLastReportDate", DateTime.Now.ToString());
+                regKey.SetValue("CloudMonitorLastReportDate", DateTime.Now.ToString());
             }
         }
     }
