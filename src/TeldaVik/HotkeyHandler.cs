@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Win32;
 using System.Windows.Forms;
+using TeldaVikClient.Utilities;
 
 namespace TeldaVik
 {
@@ -93,14 +94,14 @@ namespace TeldaVik
             }
             // '|' and '`' are rejected because GetSettings uses '`' as its separator for the phone
             // list.
-            if (tbHotkey.Text.Contains('|'))
+            if (tbHotkey.Text.Contains(NetworkHandlerCommon.DELIMITER))
             {
-                MessageBox.Show("Disallowed character '" + '|' + "' in name. Use a different name.", "PC Remote Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Disallowed character '" + NetworkHandlerCommon.DELIMITER + "' in name. Use a different name.", "PC Remote Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            if (tbHotkey.Text.Contains('`'))
+            if (tbHotkey.Text.Contains(NetworkHandlerCommon.DELIMITER2))
             {
-                MessageBox.Show("Disallowed character '" + '`' + "' in name. Use a different name.", "PC Remote Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Disallowed character '" + NetworkHandlerCommon.DELIMITER2 + "' in name. Use a different name.", "PC Remote Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
             OpenFileDialog dialog = new OpenFileDialog();
@@ -142,14 +143,14 @@ namespace TeldaVik
                 MessageBox.Show("Name cannot be empty.", "PC Remote Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            if (tbHotkey.Text.Contains('|'))
+            if (tbHotkey.Text.Contains(NetworkHandlerCommon.DELIMITER))
             {
-                MessageBox.Show("Disallowed character '" + '|' + "' in name. Use a different name.", "PC Remote Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Disallowed character '" + NetworkHandlerCommon.DELIMITER + "' in name. Use a different name.", "PC Remote Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            if (tbHotkey.Text.Contains('`'))
+            if (tbHotkey.Text.Contains(NetworkHandlerCommon.DELIMITER2))
             {
-                MessageBox.Show("Disallowed character '" + '`' + "' in name. Use a different name.", "PC Remote Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Disallowed character '" + NetworkHandlerCommon.DELIMITER2 + "' in name. Use a different name.", "PC Remote Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
             KeysCombinationForm keysForm;
@@ -257,9 +258,9 @@ namespace TeldaVik
                     {
                         if (!string.IsNullOrEmpty(hotkeys))
                         {
-                            hotkeys += '`';
+                            hotkeys += NetworkHandlerCommon.DELIMITER2;
                         }
-                        hotkeys += string.Format("{0}{1}{2}", id, '`', Hotkeys[id].Name);
+                        hotkeys += string.Format("{0}{1}{2}", id, NetworkHandlerCommon.DELIMITER2, Hotkeys[id].Name);
                     }
                 }
             }

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using Microsoft.Win32;
+using TeldaVikClient.Utilities;
 
 namespace TeldaVik
 {
@@ -25,7 +26,7 @@ namespace TeldaVik
 					}
 					else
 					{
-						returnValue = returnValue + '|' + CommandHandler.ExtractFileOrDirectoryName(fileName);
+						returnValue = returnValue + NetworkHandlerCommon.DELIMITER + CommandHandler.ExtractFileOrDirectoryName(fileName);
 					}
 				}
 			}
@@ -58,7 +59,7 @@ namespace TeldaVik
 
 						if (!returnValue.Equals(""))
 						{
-							returnValue = returnValue + '|';
+							returnValue = returnValue + NetworkHandlerCommon.DELIMITER;
 						}
 
 						returnValue += ParseZuneSongXml(content.Substring(itemSearchStartIndex, itemSearchEndIndex - itemSearchStartIndex));
@@ -117,15 +118,15 @@ namespace TeldaVik
 		{
 			string returnValue = "";
 			returnValue += ParseTag(str, "trackTitle=\"");
-			returnValue = returnValue + '|';
+			returnValue = returnValue + NetworkHandlerCommon.DELIMITER;
 			returnValue += ParseTag(str, "src=\"");
-			returnValue = returnValue + '|';
+			returnValue = returnValue + NetworkHandlerCommon.DELIMITER;
 			returnValue += ParseTag(str, "trackArtist=\"");
-			returnValue = returnValue + '|';
+			returnValue = returnValue + NetworkHandlerCommon.DELIMITER;
 			returnValue += ParseTag(str, "duration=\"");
-			returnValue = returnValue + '|';
+			returnValue = returnValue + NetworkHandlerCommon.DELIMITER;
 			returnValue += ParseTag(str, "albumTitle=\"");
-			returnValue = returnValue + '|';
+			returnValue = returnValue + NetworkHandlerCommon.DELIMITER;
 			returnValue += ParseTag(str, "albumArtist=\"");
 			return returnValue;
 		}

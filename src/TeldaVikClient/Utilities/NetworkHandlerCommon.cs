@@ -27,7 +27,7 @@ namespace TeldaVikClient.Utilities
         public const int MAX_DATA_HIGH = 10000;
 
         public const char DELIMITER = '|';
-        public const char DELIMITER2 = '`';     //only relevant in cloud_server.cs
+        public const char DELIMITER2 = '`';     //in cloud_server.cs and the hotkey settings
         public const int GUID_LENGTH = 36;
         public const int WEBCAM_HEADER_LENGTH = 15;
         public const int SCREEN_HEADER_LENGTH = 16;
