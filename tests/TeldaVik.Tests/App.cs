@@ -214,7 +214,7 @@ namespace TeldaVik.Tests
         }
 
         /// <summary>
-        /// The last job of all: the Exit button ends the program and its server. A failure here
+        /// Last of all: the Exit button ends the program and its server. A failure here
         /// fails the run as the collection's cleanup.
         /// </summary>
         public void Dispose()
